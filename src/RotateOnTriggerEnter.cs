@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class RotateOnTriggerEnter : MonoBehaviour {
+	
+	bool x = false;
+	
+	void OnTriggerEnter (Collider col) {
+		if (x != true) {
+			if (col.tag == "playercat") {
+				x = true;
+				GetComponent <Rigidbody> ().AddForce (new Vector3 (0f,1400f,0f));
+				GetComponent <Rigidbody> ().AddTorque (new Vector3 (30000f,0f,0f));
+			}
+		}
+	}
+
+}
