@@ -271,7 +271,7 @@ public class BotController : MonoBehaviour {
 					}
 					
 					if(Time.frameCount % 12==0 ){						
-						int rnd =Random.Range(1,80);
+						int rnd =Random.Range(0,80);
 						if(rnd==0){
 							ChangeState(0);
 						}

@@ -392,7 +392,7 @@ public class PlayerController : MonoBehaviour {
         if ( tbtn > 1f) {
             tbtn = 0f;
         }
-		if (gm.gameState == GameManager.GameState.Playing) {
+		if (gm.gameState == GameState.gameplay) {
 			if (lvl == 0 && gm.playerInfo.XP > 300) {
 				lvl++;
 				gm.playerInfo.PLEVEL += 1;

@@ -1,0 +1,6 @@
+public enum GameState {
+	gameplay,
+	Pause,
+	Win,
+	Lose
+}

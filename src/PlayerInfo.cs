@@ -1,0 +1,4 @@
+public class PlayerInfo {
+	public int LevelCurrent = 1;
+	public int XP, PLEVEL, PHEALTH, PENERGY, PFOOD;
+}
