@@ -22,6 +22,7 @@ public class HostTests {
 		Assert.Contains("state Win", first[5]);
 		Assert.Contains("XP 5", first[6]);
 		Assert.StartsWith("accepted:", first[7]);
+		PlayerPrefs.path = PlayerPrefs.path;
 		string[] second = Play("");
 		Assert.StartsWith("level 2 mission \"Find and kill 2 hippopotamus\" state gameplay", second[0]);
 		File.Delete(PlayerPrefs.path);
