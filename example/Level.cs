@@ -36,10 +36,6 @@ public static class Level {
 		return bar;
 	}
 
-	static Text MakeText (string name, Transform parent) {
-		return Make<Text>(name, parent);
-	}
-
 	// An animal as the prefabs hold it: its kind from its name, a head (heddog) and ten health pips.
 	static BotController MakeAnimal (string name, Transform parent, float x, float z, string tag) {
 		BotController bot = Make<BotController>(name, parent, x, 0f, z, tag);
@@ -98,12 +94,12 @@ public static class Level {
 		plc.barHealthE = MakeBar("BarHealthE", ui, new Color(1f, 0f, 0f, 1f));
 		plc.barEnergyE = MakeBar("BarEnergyE", ui, new Color(1f, 1f, 0f, 1f));
 		plc.barFoodE = MakeBar("BarFoodE", ui, new Color(0f, 1f, 0f, 1f));
-		plc.counterXP = MakeText("counterXP", ui);
-		plc.counterLEVEL = MakeText("counterLEVEL", ui);
-		plc.winXP = MakeText("winXP", ui);
-		plc.evolveXP = MakeText("evolveXP", ui);
-		plc.TEXTMISS = MakeText("TEXTMISS", ui);
-		plc.textmission = MakeText("textmission", ui).gameObject;
+		plc.counterXP = Make<Text>("counterXP", ui);
+		plc.counterLEVEL = Make<Text>("counterLEVEL", ui);
+		plc.winXP = Make<Text>("winXP", ui);
+		plc.evolveXP = Make<Text>("evolveXP", ui);
+		plc.TEXTMISS = Make<Text>("TEXTMISS", ui);
+		plc.textmission = Make<Text>("textmission", ui).gameObject;
 		foreach (string name in new string[] { "FadeRed", "FadeRedOO" }) {
 			FadeRed fade = Make<FadeRed>(name, ui);
 			fade.gameObject.AddComponent<Image>();
