@@ -24,15 +24,12 @@ public class BotController : MonoBehaviour {
 	public bool moveback;
 	private float runSpeed;
 	private float turnSpeed;
-	bool isded;
+	bool isDead;
 	private Animation anim;
-	private float dedtimer;
-	bool rt;
+	private float deadTimer;
 	private GameManager gm;
-	private Vector3 tv;
 	private Quaternion tq;
-	bool fly;
-	float ddd;
+	float sqrDistToPlayer;
 	Transform trPlayer, trThis;
 	PlayerController plc;
 
@@ -44,7 +41,7 @@ public class BotController : MonoBehaviour {
 		trThis = transform;
 		plc=GameObject.Find("GameManager").GetComponent<PlayerController>();
 		
-		dedtimer=30;
+		deadTimer=30;
 		healthCurrent=healthMax;
 		distToFollow*=distToFollow;
 		distToAttack*=distToAttack;
@@ -247,7 +244,7 @@ public class BotController : MonoBehaviour {
 	void Update () {
 
 		if(gm.gameState==GameState.gameplay){
-			if(!isded){
+			if(!isDead){
 				if(healthCurrent>0){
 
 					if(healthCurrent<healthMax){
@@ -287,11 +284,11 @@ public class BotController : MonoBehaviour {
 					
 					
 					if(gameObject.CompareTag("Animal")){					
-						ddd = (trThis.position - trPlayer.position).sqrMagnitude;
-						if(ddd>11000){
+						sqrDistToPlayer = (trThis.position - trPlayer.position).sqrMagnitude;
+						if(sqrDistToPlayer>11000){
 							Destroy(gameObject);
 						}
-						if((ddd < distToFollow) ){
+						if((sqrDistToPlayer < distToFollow) ){
 							if(Mathf.Abs(trThis.position.y-trPlayer.position.y)<1){
 								if(agressive){
 									
@@ -325,15 +322,15 @@ public class BotController : MonoBehaviour {
 												ChangeState(7);
 											}
 										}else if(rnd==1){
-											if(ddd<((distToAttack)*2)){
+											if(sqrDistToPlayer<((distToAttack)*2)){
 												ChangeState(2);
 											}
 										}
-										if(ddd>((distToAttack)*2)){
+										if(sqrDistToPlayer>((distToAttack)*2)){
 											ChangeState(1);
 										}					
 									}
-									if(ddd < ((distToAttack)*0.75f)){
+									if(sqrDistToPlayer < ((distToAttack)*0.75f)){
 											runSpeed=speedAnimal/4;
 									}
 									else	
@@ -355,8 +352,8 @@ public class BotController : MonoBehaviour {
 							runSpeed=speedAnimal;
 						}					
 					}else if(gameObject.CompareTag("food")){						
-						ddd = (trThis.position - trPlayer.position).sqrMagnitude;
-						if(ddd>9000){
+						sqrDistToPlayer = (trThis.position - trPlayer.position).sqrMagnitude;
+						if(sqrDistToPlayer>9000){
 							Destroy(gameObject);
 						}
 						runSpeed=speedAnimal;
@@ -364,7 +361,7 @@ public class BotController : MonoBehaviour {
 					
 				}else{
 					
-					isded=true;
+					isDead=true;
 					
 					if(botType==CROCODILE){
 						gm.playerInfo.XP+=25;
@@ -415,8 +412,8 @@ public class BotController : MonoBehaviour {
 				
 			}else{
 				
-				dedtimer-=Time.deltaTime;
-				if(dedtimer<0){
+				deadTimer-=Time.deltaTime;
+				if(deadTimer<0){
 					Destroy(gameObject);
 				}
 			}	
@@ -438,8 +435,8 @@ public class BotController : MonoBehaviour {
 		
 		
 		if((col.gameObject.CompareTag("DeadForAnimal"))){		
-			isded=true;
-			dedtimer=3;
+			isDead=true;
+			deadTimer=3;
 		}
 		
 	}
