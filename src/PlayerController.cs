@@ -28,10 +28,10 @@ public class PlayerController : MonoBehaviour {
 	public GameObject textmission;
     public GameObject[] tutorials;
 	private GameManager gm;
-	private float t,lvl=0;
-	private float tbtn,trft, oot = 0f;
+	private float foodTimer,levelUps=0;
+	private float btnTimer,trForwardTimer, airTimer = 0f;
 	private bool swimbool = false;
-	private float tenergy;
+	private float energyTimer;
 	public Transform L1TR,L2TR;
 	
 	public void SoundPlay (string s) {
@@ -185,12 +185,12 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	public void Swim() {
-		oot+=Time.deltaTime;
-		if (oot > 0.75f) {
-			oot=0f;
+		airTimer+=Time.deltaTime;
+		if (airTimer > 0.75f) {
+			airTimer=0f;
 		}
 		if (player.transform.position.y <= -10.5f) {
-			if (oot == 0f) {
+			if (airTimer == 0f) {
 				airCurrent-=2;
 				if (airCurrent<20) {
 					FadeRedOO.GetComponent<FadeRed>().StartFade();
@@ -218,7 +218,7 @@ public class PlayerController : MonoBehaviour {
 				RenderSettings.fogEndDistance=100f;
 			}
 		} else {
-			if (oot == 0f) {
+			if (airTimer == 0f) {
 				airCurrent+=10;
 				if (airCurrent>100) {
 					airCurrent=100;
@@ -248,7 +248,7 @@ public class PlayerController : MonoBehaviour {
 						}
 					} else {
 						player.transform.Translate (transform.forward * Mathf.Abs (gm.JoyPos.y) * Time.deltaTime*5);
-						player.transform.Translate (Vector3.up * runSpeed * gm.JoyPos.y * Time.deltaTime*1);
+						player.transform.Translate (Vector3.up * runSpeed * gm.JoyPos.y * Time.deltaTime);
 						player.transform.Translate (Vector3.down * Time.deltaTime*2);
 						player.GetComponent <Rigidbody> ().useGravity = false;
 					}
@@ -371,54 +371,52 @@ public class PlayerController : MonoBehaviour {
 		gm.playerInfo.PHEALTH=barHealth.pcur;
 		gm.playerInfo.PENERGY=barEnergy.pcur;
 		gm.playerInfo.PFOOD=barFood.pcur;
-		gm.playerInfo.XP = GetXP ();
 		SoundPlay("soundWin");
 		GameObject.Find("GameMenu").SetActive(false);
 		winXP.text = "XP "+GetXP ().ToString ();
 		evolveXP.text = "XP "+GetXP ().ToString ();
-		gm.playerInfo.XP = GetXP ();
 		gm.Win ();
 	}
 
 	void Update () {
         trForward.localScale = new Vector3 (0.35f,1f,0.27f);
-        trft += Time.deltaTime;
-        if (trft > 1f) {
-            trft=0f;
+        trForwardTimer += Time.deltaTime;
+        if (trForwardTimer > 1f) {
+            trForwardTimer=0f;
             trForward.localScale = new Vector3 (0.35f,1f,0.01f);
         } 
 
-        tbtn += Time.deltaTime;
-        if ( tbtn > 1f) {
-            tbtn = 0f;
+        btnTimer += Time.deltaTime;
+        if ( btnTimer > 1f) {
+            btnTimer = 0f;
         }
 		if (gm.gameState == GameState.gameplay) {
-			if (lvl == 0 && gm.playerInfo.XP > 300) {
-				lvl++;
+			if (levelUps == 0 && gm.playerInfo.XP > 300) {
+				levelUps++;
 				gm.playerInfo.PLEVEL += 1;
 				SoundPlay("soundCoin");
-			} else if (lvl == 1 && gm.playerInfo.XP > 600) {
-				lvl++;
+			} else if (levelUps == 1 && gm.playerInfo.XP > 600) {
+				levelUps++;
 				gm.playerInfo.PLEVEL += 1;
 				SoundPlay("soundCoin");
-			} else if (lvl == 2 && gm.playerInfo.XP > 1000) {
-				lvl++;
+			} else if (levelUps == 2 && gm.playerInfo.XP > 1000) {
+				levelUps++;
 				gm.playerInfo.PLEVEL += 1;
 				SoundPlay("soundCoin");
-			} else if (lvl == 3 && gm.playerInfo.XP > 1500) {
-				lvl++;
+			} else if (levelUps == 3 && gm.playerInfo.XP > 1500) {
+				levelUps++;
 				gm.playerInfo.PLEVEL += 1;
 				SoundPlay("soundCoin");
-			} else if (lvl == 4 && gm.playerInfo.XP > 2000) {
-				lvl++;
+			} else if (levelUps == 4 && gm.playerInfo.XP > 2000) {
+				levelUps++;
 				gm.playerInfo.PLEVEL += 1;
 				SoundPlay("soundCoin");
 			}
 
 
-			t+=Time.deltaTime;
-			if (t > 4f) {
-				t=0f;
+			foodTimer+=Time.deltaTime;
+			if (foodTimer > 4f) {
+				foodTimer=0f;
 				foodCurrent--;
 				if (foodCurrent<=0) {
 					healthCurrent--;
@@ -453,11 +451,11 @@ public class PlayerController : MonoBehaviour {
 			if (gm.JoyPos.y == 0 && gm.JoyPos.x == 0 && eatf == 0 && jumpf == 0) {
 				animstate = 0;
 			}
-			tenergy += Time.deltaTime;
+			energyTimer += Time.deltaTime;
 			if (gm.JoyPos.y == 0 && gm.JoyPos.x == 0) {
 				//RUN SPEED
-				if (tenergy > 0.15f) {
-					tenergy = 0f;
+				if (energyTimer > 0.15f) {
+					energyTimer = 0f;
 					energyCurrent ++;
 					if (energyCurrent >= 100) {
 						energyCurrent = 100;
@@ -465,8 +463,8 @@ public class PlayerController : MonoBehaviour {
 				}
 			} else {
 				if (gm.JoyPos.y > 0.5f) {
-					if (tenergy > 0.3f) {
-						tenergy = 0f;
+					if (energyTimer > 0.3f) {
+						energyTimer = 0f;
 						energyCurrent --;
 						if(energyCurrent <= 0) {
 							energyCurrent = 0;
@@ -524,6 +522,4 @@ public class PlayerController : MonoBehaviour {
 			Swim ();
 		}
 	}
-
-	GameObject testObj;
 }
