@@ -23,7 +23,7 @@ public class Bar : MonoBehaviour {
 			pcur = a;
 		}
 			
-		dx = (float)pcur / (float)pmax;
+		dx = (float)pcur / pmax;
 		if(dx>1){
 			dx=1;
 		}else if(dx<0){
@@ -40,7 +40,7 @@ public class Bar : MonoBehaviour {
 	     
 	// Update is called once per frame
 	void Update () {		 
-		dx = (float)pcur / (float)pmax;
+		dx = (float)pcur / pmax;
 		 
 		if(dx>1){
 			dx=1;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HealthIndicator : MonoBehaviour {
 
-	GameObject p;
+	GameObject cam;
 
 	public BotController botc;
 	public GameObject[] ind;
@@ -10,14 +10,14 @@ public class HealthIndicator : MonoBehaviour {
 	public float proc;
 	// Use this for initialization
 	void Awake () {
-		p=GameObject.Find("Camera");
+		cam=GameObject.Find("Camera");
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
 		for(int i =0;i< ind.Length ;i++){
-			proc=(float)botc.healthCurrent/(float)botc.healthMax*10-0.1f;
+			proc=(float)botc.healthCurrent/botc.healthMax*10-0.1f;
 			if(proc>i){
 				ind[i].SetActive(true);
 				indb[i].SetActive(false);
@@ -26,6 +26,6 @@ public class HealthIndicator : MonoBehaviour {
 				indb[i].SetActive(true);
 			}
 		}
-		transform.LookAt(p.transform.position);
+		transform.LookAt(cam.transform.position);
 	}
 }

@@ -3,9 +3,9 @@ using UnityEngine;
 public class SpawnBot : MonoBehaviour {
 	PlayerController plc;
 	Transform pl;
-	float d,md,t,timer;
+	float d,minDist,t,timer;
 	int max=7;
-	GameObject g;
+	GameObject bot;
 	int rnd;
 	float dhi = 10000f,dlow = 400f;
 	Transform trBots;
@@ -35,19 +35,19 @@ public class SpawnBot : MonoBehaviour {
 				plc.animals = GameObject.FindGameObjectsWithTag ("Animal");
 				if (plc.animals.Length >= 0) {
 					if (plc.animals.Length < max) {
-						md = 99999f;
+						minDist = 99999f;
 						for (int a=0;a<plc.animals.Length;a++) {
 							d = Vector3.Distance (plc.animals[a].transform.position,transform.position);
 							if (d > 0.001f) {
-								if (d < md) {
-									md = d;
+								if (d < minDist) {
+									minDist = d;
 								}
 							}
 						}
-						if (md > 13f) {
-							g = Instantiate ((Resources.Load (botName)) as GameObject, transform.position + new Vector3 (0, h, 0), Quaternion.Euler (new Vector3 (0f, (float)Random.Range (0, 359), 0f))) as GameObject;
-							g.transform.SetParent(trBots);
-							g.name = botName;
+						if (minDist > 13f) {
+							bot = Instantiate ((Resources.Load (botName)) as GameObject, transform.position + new Vector3 (0, h, 0), Quaternion.Euler (new Vector3 (0f, Random.Range (0, 359), 0f))) as GameObject;
+							bot.transform.SetParent(trBots);
+							bot.name = botName;
 							Debug.Log ("<color=green>Created bot name: </color>"+botName);
 						}
 					}
