@@ -7,7 +7,6 @@ public class FadeRed : MonoBehaviour {
 	public bool on;
 	public float intensity;
 	private GameManager gm;
-	private PlayerController pl;
 	public float speed;		 
 	private float t=0;
 	// Use this for initialization
@@ -15,7 +14,6 @@ public class FadeRed : MonoBehaviour {
 		
 		t=0;
 		gm=GameObject.Find("GameManager").GetComponent<GameManager>(); 
-		pl=GameObject.Find("GameManager").GetComponent<PlayerController>(); 
 
 	}
 	

@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class RotateOnTriggerEnter : MonoBehaviour {
 	
-	bool x = false;
+	bool knocked = false;
 	
 	void OnTriggerEnter (Collider col) {
-		if (x != true) {
+		if (knocked != true) {
 			if (col.tag == "playercat") {
-				x = true;
+				knocked = true;
 				GetComponent <Rigidbody> ().AddForce (new Vector3 (0f,1400f,0f));
 				GetComponent <Rigidbody> ().AddTorque (new Vector3 (30000f,0f,0f));
 			}

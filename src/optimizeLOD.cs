@@ -2,34 +2,34 @@ using UnityEngine;
 
 public class optimizeLOD : MonoBehaviour {
 	
-	private int x =0;
+	private int index =0;
 	public float dist;
 	public bool on = false;
 	int a;
-	GameObject[] g;
+	GameObject[] dinos;
 	Vector3 vdist;
 	
 	void Awake () {
-		g = GameObject.FindGameObjectsWithTag ("dino");
-		Debug.Log ("<color=red>OBJS:"+g.Length+"</color>");
+		dinos = GameObject.FindGameObjectsWithTag ("dino");
+		Debug.Log ("<color=red>OBJS:"+dinos.Length+"</color>");
 	}
 	
 	void Update () {
 		if (on == true) {
 			for (a = 1; a <= 5; a++) {
-				x++;
-				if (x >= g.Length) {
-					x=0;
+				index++;
+				if (index >= dinos.Length) {
+					index=0;
 				}
-				if (g[x] != null) {
-					vdist = g[x].transform.position - transform.position;
-					if (g [x].activeSelf) {
+				if (dinos[index] != null) {
+					vdist = dinos[index].transform.position - transform.position;
+					if (dinos [index].activeSelf) {
 						if (vdist.magnitude >= dist) {
-							g [x].SetActive (false);
+							dinos [index].SetActive (false);
 						}
 					} else {
 						if (vdist.magnitude <= dist) {
-							g [x].SetActive (true);
+							dinos [index].SetActive (true);
 						}
 					}
 				}
